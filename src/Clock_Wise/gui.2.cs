@@ -4,7 +4,7 @@ using System.Media;
 
 namespace Clock_Wise
 {
-    static public class gui
+    static public partial class gui
     {
         public const string periodSep = " - ";
         static public string dow(int year, int month, int date, int length)
