@@ -203,8 +203,8 @@ namespace Clock_Wise
             set.mainWindowOnTop = cOnTop.IsChecked == true;
             // The combo only offers "12" and "24", so the stored format is the hour count itself.
             set.mainWindowTimeFormat = Convert.ToInt32(cMainHoursFormat.Text);
-            // Both total display settings are stored as the combo index: 0 is hours and minutes, 1
-            // is decimal hours.
+            // Both total display settings are stored as the combo index: 0 is the relative total, 1
+            // is the total.
             set.cTotalDisplayMonth = cMonthTotalDisplay.SelectedIndex;
             set.cTotalDisplayDay = cDayTotalDisplay.SelectedIndex;
 
