@@ -48,6 +48,7 @@ namespace Clock_Wise
             if (!mutex.WaitOne(TimeSpan.Zero, true)) { Environment.Exit(9); }
 
             InitializeComponent();
+            notifyIconInit();
             SystemEvents.SessionSwitch += new SessionSwitchEventHandler(lockDetect);
 
             Assembly assembly = Assembly.GetExecutingAssembly();
