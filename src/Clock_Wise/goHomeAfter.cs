@@ -1,3 +1,5 @@
+using System.Globalization;
+
 namespace Clock_Wise
 {
     /// <summary>
@@ -23,11 +25,12 @@ namespace Clock_Wise
         }
 
         /// <summary>
-        /// A negative dow leaves that override unused. Values above 6 would be out of range.
+        /// dow is the position settings stores, counted from the culture's first day of the week.
+        /// A negative dow leaves that override unused.
         /// </summary>
         private void setDowTime(int dow, int hour, int minute)
         {
-            if (dow >= 0) goHomes[dow] = m.int2timeStr(m.hourMinute2minutes(hour, minute));
+            if (dow >= 0) goHomes[(dow + (int)CultureInfo.CurrentCulture.DateTimeFormat.FirstDayOfWeek) % 7] = m.int2timeStr(m.hourMinute2minutes(hour, minute));
         }
 
         public string getDowGoHome(int dow)

@@ -43,7 +43,7 @@ namespace Clock_Wise
                 cGoHomeDOW1.Items.Add(_iDOW.ToString() + "s");
                 cGoHomeDOW2.Items.Add(_iDOW.ToString() + "s");
                 cGoHomeDOW3.Items.Add(_iDOW.ToString() + "s");
-                _iDOW++;
+                _iDOW = (DayOfWeek)(((int)_iDOW + 1) % 7);
             }
 
             cCheckInBox.IsChecked = set.cCheckInBox;

@@ -182,6 +182,18 @@ namespace Clock_Wise.Tests
 
             Assert.Equal("6:30", m.expectedGet(0));
             Assert.Equal("8:00", m.expectedGet(1));
+
+            // The stored day is a position in the settings list, which starts at the culture's
+            // first day: with Monday first, position 3 is Thursday the 2nd.
+            CultureInfo mondayFirst = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+            mondayFirst.DateTimeFormat.FirstDayOfWeek = DayOfWeek.Monday;
+            Thread.CurrentThread.CurrentCulture = mondayFirst;
+            m = new month(2020, 1, 8, 0);
+            m.dayAdd(1, "8:00 - 12:00");
+            m.dayAdd(2, "8:00 - 12:00");
+
+            Assert.Equal("8:00", m.expectedGet(0));
+            Assert.Equal("6:30", m.expectedGet(1));
         }
     }
 }
