@@ -158,9 +158,9 @@ namespace Clock_Wise
                             timeExp = fileFormat2timeStr(values[1].Remove(0, 1));
                         }
 
-                        // Tokens after the date pair up as start and end. An odd token count drops
-                        // the last lone start. For example, "05 0800 1200 1230" has 3 tokens and
-                        // gives 1 period, while "05 0800 1200 1230 1700" gives 2.
+                        // Tokens after the date pair up as start and end. An odd token count leaves
+                        // the last start as an open period. For example, "05 0800 1200 1230" has 3
+                        // tokens and gives 2 periods, the second open.
                         int numberOfPeriods = (values.Length - periodOffset) / 2;
                         if (numberOfPeriods > 0)
                         {
