@@ -278,8 +278,8 @@ namespace Clock_Wise
             notifyIcon.Icon = new System.Drawing.Icon("clock-wise.ico");
             notifyIcon.DoubleClick += new System.EventHandler(notify_DoubleClick);
             notifyIcon.ContextMenu = new System.Windows.Forms.ContextMenu(new System.Windows.Forms.MenuItem[]   { 
-                new System.Windows.Forms.MenuItem("Show"),
-                new System.Windows.Forms.MenuItem("Hide"),
+                new System.Windows.Forms.MenuItem("Show", new EventHandler(notify_DoubleClick)),
+                new System.Windows.Forms.MenuItem("Hide", new EventHandler((s, a) => Window_MouseDoubleClick(s, null))),
                 new System.Windows.Forms.MenuItem("-"),                                                
                 new System.Windows.Forms.MenuItem("Close", new EventHandler(notify_DoubleClick))
             });
