@@ -11,9 +11,9 @@ using Xunit;
 namespace Clock_Wise.Tests
 {
     /// <summary>
-    /// Drives month as main and report do, in a fresh folder with a 24-hour culture. Under Mono,
-    /// month cannot read its file back (that reaches gui.no0 and so main, a WPF type), so what is
-    /// written is checked in the file itself.
+    /// Drives month as main and report do, in a fresh folder with a 24-hour culture unless a case
+    /// needs a 12-hour one. Under Mono, month cannot read its file back (that reaches gui.no0 and
+    /// so main, a WPF type), so what is written is checked in the file itself.
     /// </summary>
     public class MonthTests : IDisposable
     {
@@ -65,6 +65,8 @@ namespace Clock_Wise.Tests
         [Fact]
         public void CheckOutClosesTheOpenPeriod()
         {
+            // The file keeps 24-hour times under a 12-hour clock culture too.
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US", false);
             set.cCheckInOffset = 24 * 60;
             month m = thisMonth();
             m.checkIn();
@@ -162,6 +164,9 @@ namespace Clock_Wise.Tests
 
             Assert.Equal("-6:00", m.dataTotalDayRel);
             Assert.Equal("16:30", m.dataGoHome(today.AddHours(10).AddMinutes(30), "H:mm"));
+            // A 12-hour clock culture reads the same time of day.
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US", false);
+            Assert.Equal("19:30", m.dataGoHome(today.AddHours(13).AddMinutes(30), "H:mm"));
 
             m.periodAdd(today.Day, -1, "11:00 - 18:00");
             m.calcTotals();
