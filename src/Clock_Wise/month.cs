@@ -298,9 +298,9 @@ namespace Clock_Wise
                 string actualStart = periodStart(day.Periods.Values[p]);
                 day.Periods.Remove(activePeriod);
                 int point = activePeriod;
-                // A final check-out stores the period under 10000. That closes it for good, so it
-                // is no longer found as active.
-                if (final) point++;
+                // A final check-out stores the period by its start minute, as the reader does. That
+                // closes it for good, so it is no longer found as active.
+                if (final) point = -1;
                 periodAdd(day.Date, point, actualStart + " - " + timeNow(Properties.Settings.Default.cCheckOutOffset, dt));
             }
         }

@@ -75,6 +75,12 @@ namespace Clock_Wise.Tests
 
             Assert.Equal(new[] { today.Day.ToString("00") + " 0000 2359" }, fileLines(today.Year, today.Month));
             Assert.Equal("0:00 - 23:59", m.periodGet(0, 0));
+
+            // Checking in and out once more the same day, as around a break, keeps both periods.
+            m.checkIn();
+            m.checkOut(today.AddHours(23).AddMinutes(59));
+
+            Assert.Equal(2, m.periodCount(0));
         }
 
         [Fact]
