@@ -112,9 +112,9 @@ namespace Clock_Wise
             get
             {
                 int days = dataDays;
-                // Today is excluded from the average because its total is still growing;
-                // totalMonthNotToday leaves it out as well.
-                if (isThisMonth()) days--;
+                // Today, once it has an entry, is excluded from the average because its total is
+                // still growing; totalMonthNotToday leaves it out as well.
+                if (isThisMonth() && find(System.DateTime.Now.Day) != null) days--;
                 if (days == 0) return "";
                 return int2timeStr(totalMonthNotToday / days);
             }

@@ -101,6 +101,13 @@ namespace Clock_Wise.Tests
             Assert.DoesNotContain(2, m.dataDaysMissing);
             Assert.Equal("7:15", m.dataDayAverage);
             Assert.Equal(2, m.dataDayPeriods);
+
+            // In the current month, today is left out of the average only once it has an entry.
+            m = thisMonth();
+            m.dayAdd(today.Day == 1 ? 2 : 1, "8:00 - 16:00");
+            m.calcTotals();
+
+            Assert.Equal("8:00", m.dataDayAverage);
         }
 
         [Fact]
