@@ -142,7 +142,8 @@ namespace Clock_Wise
             {
                 using (StreamReader sr = new StreamReader(fileName))
                 {
-                    while (!sr.EndOfStream)
+                    // A line that cannot be read is skipped, so the days after it still load.
+                    while (!sr.EndOfStream) try
                     {
                         string text = sr.ReadLine();
                         string[] values = text.Split(' ');
@@ -189,6 +190,7 @@ namespace Clock_Wise
                             }
                         }
                     }
+                    catch { }
                 } // using
             }
             catch 
