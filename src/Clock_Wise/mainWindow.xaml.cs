@@ -364,7 +364,7 @@ namespace Clock_Wise
 
         private void Window_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
-            timerDrag.Stop();
+            if (timerDrag != null) { timerDrag.Stop(); }
             dragging = false;
             // The drag colour on the border is the sign that a drag really happened. Only then is
             // the new position saved.
