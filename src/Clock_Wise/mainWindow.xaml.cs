@@ -393,8 +393,11 @@ namespace Clock_Wise
             if (now.Date != lastDateTime.Date) { m.checkOut(lastDateTime); checkInNow(); lastTimeString = ""; }
             lastDateTime = now;
             string timeFormat = CultureInfo.CurrentCulture.DateTimeFormat.ShortTimePattern;
-            // For the 12-hour setting, the culture's 24-hour 'H' specifier is replaced with 'h'.
-            if (set.mainWindowTimeFormat == 12) { timeFormat = timeFormat.Replace('H', 'h'); }
+            // For the 12-hour setting, the culture's 24-hour 'H' specifier is replaced with 'h', and an
+            // AM/PM marker is added where the pattern has none. For the 24-hour setting, 'h' becomes
+            // 'H' and the marker is dropped.
+            if (set.mainWindowTimeFormat == 12) { timeFormat = timeFormat.Replace('H', 'h'); if (!timeFormat.Contains("t")) { timeFormat += " tt"; } }
+            else { timeFormat = timeFormat.Replace('h', 'H').Replace("t", "").Trim(); }
             string timeString = gui.no0(now.ToString(timeFormat));
             // Totals and labels are recomputed only when the shown minute changes. This also keeps
             // the lunch and go-home sounds to a single play per minute.
