@@ -398,6 +398,9 @@ namespace Clock_Wise
             // 'H' and the marker is dropped.
             if (set.mainWindowTimeFormat == 12) { timeFormat = timeFormat.Replace('H', 'h'); if (!timeFormat.Contains("t")) { timeFormat += " tt"; } }
             else { timeFormat = timeFormat.Replace('h', 'H').Replace("t", "").Trim(); }
+            // The clock is split at ':' below, so a culture's own separator, such as '.', is
+            // written as a literal ':'.
+            timeFormat = timeFormat.Replace(CultureInfo.CurrentCulture.DateTimeFormat.TimeSeparator, "':'");
             string timeString = gui.no0(now.ToString(timeFormat));
             // Totals and labels are recomputed only when the shown minute changes. This also keeps
             // the lunch and go-home sounds to a single play per minute.
