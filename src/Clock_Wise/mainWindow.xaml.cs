@@ -341,8 +341,9 @@ namespace Clock_Wise
             // This moves the window back toward its remembered spot once the work area grows
             // again. It acts only when the window sits more than 10 px short of that spot and more
             // than 10 px of room has opened. Example: orig 1800, current 1200 after clamping, max
-            // now 1790. Both gaps exceed 10, so Left becomes 1790.
-            if ((orig - current) > 10 && (max - current) > 10) { if (isLeft) { Left = max; } else { Top = max; } }
+            // now 1790. Both gaps exceed 10, so Left becomes 1790; were max 2500, Left would go back
+            // to 1800.
+            if ((orig - current) > 10 && (max - current) > 10) { if (isLeft) { Left = Math.Min(orig, max); } else { Top = Math.Min(orig, max); } }
         }
 
         private void Window_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
