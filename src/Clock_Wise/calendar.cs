@@ -13,7 +13,7 @@ namespace Clock_Wise
     {
         /// <summary>
         /// Refreshes the title clock. A 100 ms interval keeps the seconds display close to the real
-        /// second boundary.
+        /// second boundary. It stops when the window closes.
         /// </summary>
         DispatcherTimer timer;
         public calendar()
@@ -23,6 +23,7 @@ namespace Clock_Wise
             timer.Tick += timerTick;
             timer.Interval = new TimeSpan(0, 0, 0, 0, 100);
             timer.Start();
+            Closed += (s, e) => timer.Stop();
         }
 
         private void timerTick(object sender, EventArgs e)
