@@ -58,9 +58,10 @@ namespace Clock_Wise
         {
             if (!play) { return; }
             SoundPlayer audio = new SoundPlayer(dir + "\\" + file);
-            // When sync is true, the calling thread waits until the sound has finished.
-            if (sync) { audio.PlaySync(); }
-            else { audio.Play(); }
+            // When sync is true, the calling thread waits until the sound has finished. A sound file
+            // that is missing or not a wave file is skipped, so the caller goes on.
+            try { if (sync) { audio.PlaySync(); } else { audio.Play(); } }
+            catch { }
         }
 
     }

@@ -76,6 +76,9 @@ namespace Clock_Wise.Tests
             Assert.Equal(new[] { today.Day.ToString("00") + " 0000 2359" }, fileLines(today.Year, today.Month));
             Assert.Equal("0:00 - 23:59", m.periodGet(0, 0));
 
+            // main then plays the check-out sound; a box ticked with no file chosen plays nothing.
+            gui.playFile(true, set.cCheckOutDir, set.cCheckOutFile, true);
+
             // Checking in and out once more the same day, as around a break, keeps both periods.
             m.checkIn();
             m.checkOut(today.AddHours(23).AddMinutes(59));
