@@ -392,8 +392,8 @@ namespace Clock_Wise
         public void periodSet(int dateIndex, int periodIndex, string value)
         {
             Day day = data.Values[dateIndex];
-            // An index past the end adds the value as a new period under key 0.
-            int oldIndex = 0;
+            // An index past the end adds the value as a new period, keyed by its start.
+            int oldIndex = -1;
             if (day.Periods.Count > periodIndex)
             {
                 oldIndex = day.Periods.Keys[periodIndex];

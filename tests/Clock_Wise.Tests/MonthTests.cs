@@ -118,16 +118,17 @@ namespace Clock_Wise.Tests
         {
             month m = new month(2020, 1, 8, 0);
             m.dayAdd(2, "8:00 - 12:00");
-            m.dayAdd(3, "9:00 - 15:00");
+            m.dayAdd(3, "0:00 - 6:00");
 
             m.periodSet(0, 0, "7:00 - 12:00");
             m.periodSet(0, 1, "13:00 - 14:00");
+            m.periodSet(1, 1, "22:00 - 23:00");
             m.expectedSet(0, "6:00");
             m.expectedSet(1, "8:00");
             m.write();
 
             Assert.Equal(2, m.periodCount(0));
-            Assert.Equal(new[] { "02 *0600 1300 1400 0700 1200", "03 0900 1500" }, fileLines(2020, 1));
+            Assert.Equal(new[] { "02 *0600 0700 1200 1300 1400", "03 0000 0600 2200 2300" }, fileLines(2020, 1));
         }
 
         [Fact]
