@@ -86,7 +86,7 @@ namespace Clock_Wise
         /// </summary>
         public string dataGoHome(DateTime dt, string timeFormat)
         {
-            int minutes = timeStr2int(dt.ToString("HH:mm", CultureInfo.InvariantCulture));
+            int minutes = hourMinute2minutes(dt.Hour, dt.Minute);
             int minutesRel = intDataTotalDayRel();
             int homeEarly = minutes - minutesRel;
             if ((minutesRel <= 0) && (homeEarly < 1440))
@@ -279,9 +279,8 @@ namespace Clock_Wise
         private string timeNow(int offset, DateTime dt)
         {
             
-            string s = dt.ToString("HH:mm", CultureInfo.InvariantCulture);
             // The offset shifts the clock reading, clamped at 0:00.
-            int i = Math.Max(timeStr2int(s) + offset, 0);
+            int i = Math.Max(hourMinute2minutes(dt.Hour, dt.Minute) + offset, 0);
             return int2timeStr(i);
         }
 
