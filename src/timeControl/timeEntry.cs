@@ -30,7 +30,7 @@ namespace timeControl
         /// Goes through the file form, so "8:05" becomes "0805" and then "08" and "05".
         /// setComboIndex drops a leading zero, so the hour "08" matches the list item "8".
         /// </summary>
-        private void selectUnits(string s, ref System.Windows.Controls.ComboBox hours, ref System.Windows.Controls.ComboBox minutes)
+        private void selectUnits(string s, System.Windows.Controls.ComboBox hours, System.Windows.Controls.ComboBox minutes)
         {
             Clock_Wise.gui.setComboIndex(hours, Clock_Wise.month.timeStr2fileFormat(s).Substring(0, 2));
             Clock_Wise.gui.setComboIndex(minutes, Clock_Wise.month.timeStr2fileFormat(s).Substring(2, 2));
@@ -52,8 +52,8 @@ namespace timeControl
             try
             {
                 string[] ss = time.Split('-');
-                selectUnits(ss[0], ref timeFrom.cHours, ref timeFrom.cMinutes);
-                if (ss.Length > 1 && ss[1].Trim() != "") selectUnits(ss[1], ref timeTo.cHours, ref timeTo.cMinutes);
+                selectUnits(ss[0], timeFrom.cHours, timeFrom.cMinutes);
+                if (ss.Length > 1 && ss[1].Trim() != "") selectUnits(ss[1], timeTo.cHours, timeTo.cMinutes);
             }
             catch
             {
