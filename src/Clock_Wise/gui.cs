@@ -19,7 +19,7 @@ namespace Clock_Wise
         /// </summary>
         static public string dow(DateTime dt, int length)
         {
-            string dow = (string)dt.DayOfWeek.ToString();
+            string dow = dt.DayOfWeek.ToString();
             if (dow.Length > length) { dow = dow.Substring(0, length); }
             return dow;
         }
@@ -50,8 +50,8 @@ namespace Clock_Wise
             // "07" finds either "7" or "07", and "00" becomes "0".
             value = value.TrimStart(new char[] { '0' });
             if (value == "") { value = "0"; }
-            cb.SelectedIndex = cb.Items.IndexOf(value.ToString());
-            if (cb.SelectedIndex == -1) { cb.SelectedIndex = cb.Items.IndexOf(value.ToString().PadLeft(2,'0')); }
+            cb.SelectedIndex = cb.Items.IndexOf(value);
+            if (cb.SelectedIndex == -1) { cb.SelectedIndex = cb.Items.IndexOf(value.PadLeft(2,'0')); }
         }
 
         static public void playFile(bool play, string dir, string file, bool sync)

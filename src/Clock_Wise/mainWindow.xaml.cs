@@ -425,7 +425,7 @@ namespace Clock_Wise
                 string ghm = m.dataGoHome(now, timeFormat);
                 if (ghm != "") { cGoHomeHover.ToolTip = "GH@ " + gui.no0(ghm); }
                 // The go-home tooltip is shown only when dataGoHome returns text.
-                ToolTipService.SetIsEnabled(cGoHomeHover, ghm == "" ? false : true);
+                ToolTipService.SetIsEnabled(cGoHomeHover, ghm != "");
                 if (now.Hour == set.cLunchTimeHours && now.Minute == set.cLunchTimeMinutes) { gui.playFile(set.cLunchBox, set.cLunchDir, set.cLunchFile, false); }
                 // Minutes worked today minus the target. Example: 8:00 target, 479 worked gives -1
                 // (crimson). 480 worked gives 0, which plays the sound once and turns green.

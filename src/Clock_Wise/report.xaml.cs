@@ -32,7 +32,7 @@ namespace Clock_Wise
   {
    InitializeComponent();
 
-   Title=$"Report"+"".PadLeft(60)+"('Expected' and 'Period' columns are editable)";
+   Title="Report"+"".PadLeft(60)+"('Expected' and 'Period' columns are editable)";
 
    current=m=mCur;
    cYearCurr.Content=DateTime.Now.Year;
@@ -336,8 +336,6 @@ namespace Clock_Wise
         }
         col++;
 
-        string s1=((month.Day)value).TimeExp;
-        string s2=((month.Day)value).TimeExpDefault;
         // col 4 is the Relative column (DOW, Day, Total, Relative) and col 5 is Expected.
         if(((month.Day)value).TimeOver && col==4) return Brushes.Crimson;
         if(((month.Day)value).TimeExp!=((month.Day)value).TimeExpDefault && col==5) return Brushes.BlueViolet;
