@@ -7,11 +7,10 @@ using System.Windows.Media.Effects;
 using System.Windows.Media.Animation;
 using System.Windows.Controls;
 using System.Collections.Generic;
-using System.Windows.Markup;
 
 namespace Clock_Wise
 {
- public partial class report : Window, IComponentConnector
+ public partial class report : Window
  {
   /// <summary>
   /// Display index of the first Period column, after DOW, Day, Total, Relative and Expected at 0 to
