@@ -204,11 +204,11 @@ namespace Clock_Wise
    if(col<4) return;
 
    timeControl.timeEntry te=new timeControl.timeEntry();
-   if(col>=5)
+   if(col>=period1)
    {
     te.labelTime1="From:";
     te.labelTime2="To:";
-    te.time=m.periodGet(row, col-5);
+    te.time=m.periodGet(row, col-period1);
    }
    else
    {
@@ -218,7 +218,7 @@ namespace Clock_Wise
 
    if(te.ShowDialog()==true)
    {
-    if(col>=5) m.periodSet (row, col-5, te.time);
+    if(col>=period1) m.periodSet (row, col-period1, te.time);
     else       m.expectedSet(row,       te.time);
     updateCurrent();
    }
