@@ -18,32 +18,32 @@ namespace Clock_Wise
             InitializeComponent();
 
             // Offsets are listed from 15 down to 1, with "---" last to mean no early warning.
-            for (int _a = 15; _a > 0; _a--)
-                cCheckInOffset.Items.Add(_a.ToString());
+            for (int minutes = 15; minutes > 0; minutes--)
+                cCheckInOffset.Items.Add(minutes.ToString());
             cCheckInOffset.Items.Add("---");
             cCheckInOffset.SelectedIndex = cCheckInOffset.Items.Count - 1;
 
-            for (int _a = 15; _a > 0; _a--)
-                cCheckOutOffset.Items.Add(_a.ToString());
+            for (int minutes = 15; minutes > 0; minutes--)
+                cCheckOutOffset.Items.Add(minutes.ToString());
             cCheckOutOffset.Items.Add("---");
             cCheckOutOffset.SelectedIndex = cCheckOutOffset.Items.Count - 1;
 
             cMainHoursFormat.Items.Add("12");
             cMainHoursFormat.Items.Add("24");
 
-            CultureInfo _ci = Thread.CurrentThread.CurrentCulture;
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
             cGoHomeDOW1.Items.Add("---");
             cGoHomeDOW2.Items.Add("---");
             cGoHomeDOW3.Items.Add("---");
             // The day lists start at the current culture's first day of the week, not at Sunday.
             // The saved day value is a position in this list, not a DayOfWeek number.
-            DayOfWeek _iDOW = _ci.DateTimeFormat.FirstDayOfWeek;
-            for (int _k = 0; _k < 7; _k++)
+            DayOfWeek dow = culture.DateTimeFormat.FirstDayOfWeek;
+            for (int i = 0; i < 7; i++)
             {
-                cGoHomeDOW1.Items.Add(_iDOW.ToString() + "s");
-                cGoHomeDOW2.Items.Add(_iDOW.ToString() + "s");
-                cGoHomeDOW3.Items.Add(_iDOW.ToString() + "s");
-                _iDOW = (DayOfWeek)(((int)_iDOW + 1) % 7);
+                cGoHomeDOW1.Items.Add(dow.ToString() + "s");
+                cGoHomeDOW2.Items.Add(dow.ToString() + "s");
+                cGoHomeDOW3.Items.Add(dow.ToString() + "s");
+                dow = (DayOfWeek)(((int)dow + 1) % 7);
             }
 
             cCheckInBox.IsChecked = set.cCheckInBox;
@@ -98,17 +98,17 @@ namespace Clock_Wise
 
         void selectFile(TextBox tb)
         {
-            OpenFileDialog _openDialog = new OpenFileDialog();
-            _openDialog.Filter = "Wave file (.wav)|*.wav";
+            OpenFileDialog openDialog = new OpenFileDialog();
+            openDialog.Filter = "Wave file (.wav)|*.wav";
             // The dialog opens in the process's current directory.
-            _openDialog.InitialDirectory = Directory.GetCurrentDirectory();
-            if (_openDialog.ShowDialog() == true)
+            openDialog.InitialDirectory = Directory.GetCurrentDirectory();
+            if (openDialog.ShowDialog() == true)
             {
                 buttons.cOK.IsEnabled = true;
                 // The file name and its folder are kept apart: the name goes in Text, the folder
                 // in Tag. Both are saved as separate settings in okClick.
-                tb.Text = Path.GetFileName(_openDialog.FileName);
-                tb.Tag = Path.GetDirectoryName(_openDialog.FileName);
+                tb.Text = Path.GetFileName(openDialog.FileName);
+                tb.Tag = Path.GetDirectoryName(openDialog.FileName);
                 // The chosen sound is played once as a preview.
                 gui.playFile(true, tb.Tag.ToString(), tb.Text, false);
             }
@@ -138,9 +138,9 @@ namespace Clock_Wise
         {
             // Only direct visual children of the container are changed. The CheckBox is skipped so
             // the user can turn the group back on.
-            for (int _in = 0; _in < VisualTreeHelper.GetChildrenCount(container); _in++)
+            for (int i = 0; i < VisualTreeHelper.GetChildrenCount(container); i++)
             {
-                Control con = (Control)VisualTreeHelper.GetChild(container, _in);
+                Control con = (Control)VisualTreeHelper.GetChild(container, i);
                 if (con is CheckBox) continue;
                 con.IsEnabled = enabled;
             }
