@@ -136,7 +136,7 @@ namespace Clock_Wise
             this.curYear = curYear;
             this.curMonth = curMonth;
             // Must be created before the file is read, because dateDOW uses it for each line.
-            ghf = new GoHomeAfter(this);
+            goHomeAfter = new GoHomeAfter(this);
             fileName = "TIME" + curYear.ToString() + "." + curMonth.ToString("00");
             try
             {
@@ -234,9 +234,9 @@ namespace Clock_Wise
         public string int2timeStr(int interval)
         {
             int a = Math.Abs(interval);
-            string minutes = (a / 60).ToString() + sepTime + (a % 60).ToString("00");
-            if (interval < 0) minutes = "-" + minutes;
-            return minutes;
+            string time = (a / 60).ToString() + sepTime + (a % 60).ToString("00");
+            if (interval < 0) time = "-" + time;
+            return time;
         }
         private string int2timeStrRel(int interval)
         {
@@ -260,7 +260,7 @@ namespace Clock_Wise
         private string dateDOW(int day)
         {
             System.DateTime dt = new System.DateTime(curYear, curMonth, day);
-            return ghf.getDowGoHome(Convert.ToInt32(dt.DayOfWeek));
+            return goHomeAfter.getDowGoHome(Convert.ToInt32(dt.DayOfWeek));
         }
         private int timeInterval(SortedList<int, string> periods)
         {
@@ -306,7 +306,7 @@ namespace Clock_Wise
             }
         }
 
-        private GoHomeAfter ghf;
+        private GoHomeAfter goHomeAfter;
 
         public void calcTotals()
         {
